@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class More : MonoBehaviour {
+
+    public void MoreUs()
+    {
+        Application.OpenURL("market://developer?id=SampleStudio.Games");
+    }
+}
