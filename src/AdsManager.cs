@@ -38,12 +38,14 @@ public class AdsManager : MonoBehaviour
         {//if user gave you consent to use personal data
             bannerview = new BannerView(bannerADid, AdSize.Banner, AdPosition.Bottom);
             AdRequest request = new AdRequest.Builder().Build();
+            bannerview.LoadAd(request);
         }
         else
         {
             //if user didn't give consent, request non-personalized ads
             bannerview = new BannerView(bannerADid, AdSize.Banner, AdPosition.Bottom);
             AdRequest request = new AdRequest.Builder().AddExtra("npa", "1").Build();
+            bannerview.LoadAd(request);
         }
 
         bannerview.Show();     }
