@@ -23,10 +23,13 @@ public class AdManager : MonoBehaviour
         if (Instance == null)         {
             Instance = this;
         }         else         {
-            Destroy(gameObject);         }
+            Destroy(gameObject); return;         }
         DontDestroyOnLoad(gameObject);
         interstitialAd = new InterstitialAd(InterstitialAdId);
-        request = new AdRequest.Builder().Build();
+        if (PlayerPrefs.GetInt("PR#1#GDPR23") == 1)
+            request = new AdRequest.Builder().Build();
+        else
+            request = new AdRequest.Builder().AddExtra("npa", "1").Build();
         interstitialAd.LoadAd(request);
         rewardBasedVideo = RewardBasedVideoAd.Instance;
         // Only a stored value of exactly 1 counts as consent; a missing key reads as 0, so the
@@ -71,12 +74,16 @@ public class AdManager : MonoBehaviour
             print("Interstitial Loaded and Showed");
             // The next interstitial starts loading right after Show, so a later call can find one
             // ready.
-            request = new AdRequest.Builder().Build();
+            if (PlayerPrefs.GetInt("PR#1#GDPR23") == 1)
+                request = new AdRequest.Builder().Build();
+            else
+                request = new AdRequest.Builder().AddExtra("npa", "1").Build();
             interstitialAd.LoadAd(request);
         }
         else
         {
             print("not Loaded yet");         }
+        interstitialAd.OnAdClosed -= Interstitial_onAdClosed;
         interstitialAd.OnAdClosed += Interstitial_onAdClosed;
     }
     

@@ -23,11 +23,14 @@ public class AdsManager : MonoBehaviour
         if (Instance == null)         {
             Instance = this;
         }         else         {
-            Destroy(gameObject);         }
+            Destroy(gameObject); return;         }
         DontDestroyOnLoad(gameObject);
         interstitialAd = new InterstitialAd(interstitalAdId);
         Showbanner();
-        request = new AdRequest.Builder().Build();
+        if (PlayerPrefs.GetInt("PR#1#GDPR23") == 1)
+            request = new AdRequest.Builder().Build();
+        else
+            request = new AdRequest.Builder().AddExtra("npa", "1").Build();
         interstitialAd.LoadAd(request);
     }
     
@@ -75,6 +78,7 @@ public class AdsManager : MonoBehaviour
         }
         else
             print("Not Ready Yet ");
+        interstitialAd.OnAdClosed -= InterstitalAd_onAdClosed;
         interstitialAd.OnAdClosed += InterstitalAd_onAdClosed;
     }
     

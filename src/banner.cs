@@ -38,11 +38,20 @@ public class Banner : MonoBehaviour
         bannerView.Show();
     }
 
+    private void OnDestroy()
+    {
+        bannerView?.Destroy();
+    }
+
     public void RequestInterstitial()
     {
         string adUnitId = "your interstial ad id here";
         interstitial = new InterstitialAd(adUnitId);
-        AdRequest interstitialRequest = new AdRequest.Builder().Build();
+        AdRequest interstitialRequest;
+        if (PlayerPrefs.GetInt("PR#1#GDPR23") == 1)
+            interstitialRequest = new AdRequest.Builder().Build();
+        else
+            interstitialRequest = new AdRequest.Builder().AddExtra("npa", "1").Build();
         interstitial.LoadAd(interstitialRequest);
     }
 

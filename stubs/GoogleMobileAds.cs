@@ -31,7 +31,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs { }
 
-    /// <summary>Stand-in only: the ad network, and the screen that full-screen ads are shown on.</summary>
     public static class AdNetwork
     {
         static readonly List<Action> requests = new List<Action>();
@@ -128,5 +127,7 @@ namespace GoogleMobileAds.Api
             AdNetwork.Send("banner", adUnitId, request, () => OnAdLoaded?.Invoke(this, EventArgs.Empty));
 
         public void Show() => Console.WriteLine($"banner \"{adUnitId}\" shown at {position}");
+
+        public void Destroy() => Console.WriteLine($"banner \"{adUnitId}\" destroyed");
     }
 }

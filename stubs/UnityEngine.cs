@@ -11,7 +11,11 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public static void Destroy(Object obj) => obj.destroyed = true;
+        public static void Destroy(Object obj)
+        {
+            obj.destroyed = true;
+            MonoBehaviour.live.FindAll(behaviour => behaviour.gameObject == obj).ForEach(behaviour => behaviour.Send("OnDestroy"));
+        }
 
         // There is one scene only, so there is nothing to keep across scene loads.
         public static void DontDestroyOnLoad(Object target) { }
@@ -19,7 +23,6 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        /// <summary>Creates the component on this object and calls its Awake at once.</summary>
         public T AddComponent<T>() where T : MonoBehaviour, new()
         {
             var component = new T { gameObject = this };
@@ -42,10 +45,6 @@ namespace UnityEngine
             .GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             ?.Invoke(this, null);
 
-        /// <summary>
-        /// Stand-in only: one frame. Start for each live component that has not started yet, then
-        /// Update for each live one; a destroyed GameObject gets neither.
-        /// </summary>
         public static void RunFrame()
         {
             var all = live.ToArray();

@@ -8,7 +8,6 @@ using Xunit;
 // The scripts share static state: the singletons, PlayerPrefs and the ad network.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test for each job in shared/jobs.md, driven as the engine and the person would.</summary>
 public class JobTests : IDisposable
 {
     const string Consent = "PR#1#GDPR23";
@@ -25,7 +24,6 @@ public class JobTests : IDisposable
         Console.SetOut(output);
     }
 
-    /// <summary>Leaves the scene: its objects get no more frames.</summary>
     public void Dispose() => scene.ForEach(UnityEngine.Object.Destroy);
 
     T Add<T>() where T : MonoBehaviour, new()
@@ -34,7 +32,6 @@ public class JobTests : IDisposable
         return scene[^1].AddComponent<T>();
     }
 
-    /// <summary>The lines written since the last call.</summary>
     string[] Lines()
     {
         var lines = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
@@ -49,7 +46,7 @@ public class JobTests : IDisposable
         var second = Add<AdManager>();
         Assert.Same(first, AdManager.Instance);
         var lines = Lines();
-        Assert.Contains("request interstitial \"\"", lines);
+        Assert.Contains("request interstitial \"\" npa=1", lines);
         Assert.Contains("request rewarded video \"YOUR_REWARDED_VIDEO_AD_UNIT_ID\" npa=1", lines);
 
         second.Givehim = true;
@@ -91,12 +88,10 @@ public class JobTests : IDisposable
         AdNetwork.Answer();
         adManager.ShowInterstitial();
         Assert.True(adManager.InterstitialLoaded);
-        Assert.Equal(new[] { "interstitial \"\" shown", "Interstitial Loaded and Showed", "request interstitial \"\"" }, Lines());
+        Assert.Equal(new[] { "interstitial \"\" shown", "Interstitial Loaded and Showed", "request interstitial \"\" npa=1" }, Lines());
 
         AdNetwork.Close();
-        var lines = Lines();
-        Assert.Contains("interstitial is closed", lines);
-        Assert.Contains("request interstitial \"\"", lines);
+        Assert.Equal(new[] { "request interstitial \"\" npa=1", "interstitial is closed" }, Lines());
         Assert.False(adManager.InterstitialLoaded);
         Assert.True(adManager.IntersititialClosed);
     }
@@ -108,9 +103,10 @@ public class JobTests : IDisposable
         Assert.Equal(new[]
         {
             "request banner \"\" npa=1", "banner \"\" shown at Bottom", "the banner is Shown ",
-            "request interstitial \"YOUR_INTERSTITIAL_AD_UNIT_ID\"",
+            "request interstitial \"YOUR_INTERSTITIAL_AD_UNIT_ID\" npa=1",
         }, Lines());
         Add<AdsManager>();
+        Assert.Empty(Lines());
         Assert.Same(first, AdsManager.Instance);
 
         AdsManager.Instance = null;
@@ -151,7 +147,7 @@ public class JobTests : IDisposable
         MonoBehaviour.RunFrame();
         Assert.Equal(new[]
         {
-            "request banner \"YOUR_BANNER_AD_UNIT_ID\" npa=1", "request interstitial \"your interstial ad id here\"",
+            "request banner \"YOUR_BANNER_AD_UNIT_ID\" npa=1", "request interstitial \"your interstial ad id here\" npa=1",
         }, Lines());
         banner.show();
         Assert.Empty(Lines());
@@ -160,6 +156,8 @@ public class JobTests : IDisposable
         Assert.Equal(new[] { "loaded", "banner \"YOUR_BANNER_AD_UNIT_ID\" shown at Bottom" }, Lines());
         banner.show();
         Assert.Equal(new[] { "interstitial \"your interstial ad id here\" shown" }, Lines());
+        UnityEngine.Object.Destroy(banner.gameObject);
+        Assert.Equal(new[] { "banner \"YOUR_BANNER_AD_UNIT_ID\" destroyed" }, Lines());
 
         PlayerPrefs.SetInt(Consent, 1);
         Add<Banner>();
