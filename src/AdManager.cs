@@ -17,7 +17,7 @@ public class AdManager : MonoBehaviour
     InterstitialAd interstitialAd;
     RewardBasedVideoAd rewardBasedVideo;
     AdRequest request;
-    AdRequest request2;
+    AdRequest rewardVideoRequest;
 
     void Awake()     {
         if (Instance == null)         {
@@ -36,11 +36,11 @@ public class AdManager : MonoBehaviour
         // rewarded request then carries the "npa" extra for non-personalised ads.
         if (PlayerPrefs.GetInt("PR#1#GDPR23")==1)
             //if user gave you consent to use personal data
-            request2 = new AdRequest.Builder().Build();
+            rewardVideoRequest = new AdRequest.Builder().Build();
         else
             //if user didn't give consent, request non-personalized ads
-            request2 = new AdRequest.Builder().AddExtra("npa", "1").Build();
-        rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+            rewardVideoRequest = new AdRequest.Builder().AddExtra("npa", "1").Build();
+        rewardBasedVideo.LoadAd(rewardVideoRequest, RewardVideoAdId);
         // The reward handler only sets Givehim, which stays true until another script resets it,
         // so Update prints every frame meanwhile.
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
