@@ -13,6 +13,8 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
+            if (obj.destroyed)
+                return;
             obj.destroyed = true;
             MonoBehaviour.live.FindAll(behaviour => behaviour.gameObject == obj).ForEach(behaviour => behaviour.Send("OnDestroy"));
         }
